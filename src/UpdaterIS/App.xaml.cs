@@ -1,0 +1,8 @@
+namespace UpdaterIS
+{
+    using System.Windows;
+
+    public partial class App : Application
+    {
+    }
+}
