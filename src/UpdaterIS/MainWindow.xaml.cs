@@ -51,6 +51,8 @@ namespace UpdaterIS
         }
         private async void Window_Loaded(object sender, RoutedEventArgs e)
         {
+            cbLanguage.SelectedIndex = 0;
+
             /* DRIVER BLOCK STARTED */
             if (File.Exists(DownloadLinkFilePath))
             {
