@@ -252,9 +252,9 @@ namespace UpdaterIS
                     if (File.Exists(UpdateZipFilePath)) File.Delete(UpdateZipFilePath);
                     if (File.Exists(DownloadLinkFilePath)) File.Delete(DownloadLinkFilePath);
                 }
-                catch
+                catch (Exception ex)
                 {
-                    Environment.Exit(0);
+                    File.WriteAllText(UpdateLogPath, DateTime.Now.ToString() + ": " + ex.Message);
                 }
             });
         }
@@ -265,6 +265,7 @@ namespace UpdaterIS
             {
                 try
                 {
+                    CheckUpdateArchive();
                     DirectoryInfo directoryInfo = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
 
                     foreach (var file in directoryInfo.EnumerateFiles())
@@ -292,6 +293,7 @@ namespace UpdaterIS
                 {
                     File.WriteAllText(UpdateLogPath, DateTime.Now.ToString() + ": " + ex.Message);
 
+                    RunApplication();
                     Environment.Exit(0);
                 }
             });
@@ -305,6 +307,7 @@ namespace UpdaterIS
             {
                 try
                 {
+                    CheckUpdateArchive();
                     if (File.Exists(DatabasePath))
                     {
                         File.Delete(DatabasePath);
@@ -315,11 +318,19 @@ namespace UpdaterIS
                 {
                     File.WriteAllText(UpdateLogPath, DateTime.Now.ToString() + ": " + ex.Message);
 
+                    RunApplication();
                     Environment.Exit(0);
                 }
             });
 
             await Task.Delay(3000);
+        }
+
+        private void CheckUpdateArchive()
+        {
+            string checkPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            ZipFile.ExtractToDirectory(UpdateZipFilePath, checkPath);
+            Directory.Delete(checkPath, true);
         }
 
         /* DOWNLOAD PORTION */
@@ -331,8 +342,9 @@ namespace UpdaterIS
                 wc.DownloadProgressChanged += DownloadProgressChanged;
                 await wc.DownloadFileTaskAsync(DownloadUrl, UpdateZipFilePath);
             }
-            catch
+            catch (Exception ex)
             {
+                File.WriteAllText(UpdateLogPath, DateTime.Now.ToString() + ": " + ex.Message);
                 Environment.Exit(0);
             }
         }
@@ -341,8 +353,8 @@ namespace UpdaterIS
         {
             DownloadingProgress = new Tuple<DateTime, long, long>(DateTime.Now, downloadProgressChangedEventArgs.TotalBytesToReceive, downloadProgressChangedEventArgs.BytesReceived);
 
-            lblDownloadStatus.Content = "Downloading " + DownloadType + ": " + ((DownloadingProgress.Item3 * 100 / DownloadingProgress.Item2).ToString() + "% - " + BytesToString(DownloadingProgress.Item2) + " / " + BytesToString(DownloadingProgress.Item3));
-            pbUpdater.Value = (DownloadingProgress.Item3 * 100 / DownloadingProgress.Item2);
+            lblDownloadStatus.Content = "Downloading " + DownloadType + ": " + (downloadProgressChangedEventArgs.ProgressPercentage.ToString() + "% - " + BytesToString(DownloadingProgress.Item2) + " / " + BytesToString(DownloadingProgress.Item3));
+            pbUpdater.Value = downloadProgressChangedEventArgs.ProgressPercentage;
         }
 
         public void RunApplication()
@@ -412,6 +424,7 @@ namespace UpdaterIS
                 process.WaitForExit();
 
                 var result = process.StandardOutput.ReadToEnd();
+                process.Dispose();
                 return result;
             }
             catch (Exception)
@@ -568,10 +581,10 @@ namespace UpdaterIS
             {
                 string selectedValue = cbLanguage.SelectedItem?.ToString();
                 string[] values = selectedValue.Split(':');
-                xamlString = File.ReadAllText(Directory.GetCurrentDirectory() + "\\Local\\" + values[1].Trim());
+                xamlString = File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "\\Local\\" + values[1].Trim());
                 LoadXaml(xamlString);
 
-                string[] textStrs = File.ReadAllText(Directory.GetCurrentDirectory() + "\\Local\\Banner\\" + values[1].Trim()).ToString().Split('|');
+                string[] textStrs = File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "\\Local\\Banner\\" + values[1].Trim()).ToString().Split('|');
                 string[] headings = textStrs[0].Split(':');
                 string[] abouts = textStrs[1].Split(':');
 
