@@ -379,7 +379,7 @@ namespace UpdaterIS
             {
                 string[] Suffix = { "Bytes", "KB", "MB", "GB", "TB", "PB" };
                 int i = 0;
-                decimal dValue = (decimal)bytes;
+                decimal dValue = bytes;
                 while (Math.Round(dValue / 1024) >= 1)
                 {
                     dValue /= 1024;
@@ -584,7 +584,7 @@ namespace UpdaterIS
                 xamlString = File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "\\Local\\" + values[1].Trim());
                 LoadXaml(xamlString);
 
-                string[] textStrs = File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "\\Local\\Banner\\" + values[1].Trim()).ToString().Split('|');
+                string[] textStrs = File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "\\Local\\Banner\\" + values[1].Trim()).Split('|');
                 string[] headings = textStrs[0].Split(':');
                 string[] abouts = textStrs[1].Split(':');
 
@@ -601,7 +601,7 @@ namespace UpdaterIS
             }
             catch
             {
-                xamlString = WAV_Installer.Properties.Resources.Terms_English.ToString();
+                xamlString = WAV_Installer.Properties.Resources.Terms_English;
                 LoadXaml(xamlString);
             }
         }
