@@ -277,14 +277,14 @@ namespace UpdaterIS
                         else
                             file.Delete();
                     }
-                    foreach (var dic in directoryInfo.EnumerateDirectories())
+                    foreach (var directory in directoryInfo.EnumerateDirectories())
                     {
-                        if (dic.Name.Contains("Local") || dic.Name.Contains("Banner"))
+                        if (directory.Name.Contains("Local") || directory.Name.Contains("Banner"))
                         {
 
                         }
                         else
-                            dic.Delete(true);
+                            directory.Delete(true);
                     }
 
                     ZipFile.ExtractToDirectory(UpdateZipFilePath, AppDomain.CurrentDomain.BaseDirectory);
@@ -584,14 +584,14 @@ namespace UpdaterIS
                 xamlString = File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "\\Local\\" + values[1].Trim());
                 LoadXaml(xamlString);
 
-                string[] textStrs = File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "\\Local\\Banner\\" + values[1].Trim()).Split('|');
-                string[] headings = textStrs[0].Split(':');
-                string[] abouts = textStrs[1].Split(':');
+                string[] slides = File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "\\Local\\Banner\\" + values[1].Trim()).Split('|');
+                string[] slide1 = slides[0].Split(':');
+                string[] slide2 = slides[1].Split(':');
 
-                lblHeading1.Text = headings[0];
-                lblAbout1.Text = headings[1];
-                lblHeading2.Text = abouts[0];
-                lblAbout2.Text = abouts[1];
+                lblHeading1.Text = slide1[0];
+                lblAbout1.Text = slide1[1];
+                lblHeading2.Text = slide2[0];
+                lblAbout2.Text = slide2[1];
 
 
                 if (values[1] != null)
